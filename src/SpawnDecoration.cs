@@ -1,0 +1,36 @@
+using UnityEngine;
+using TMPro;
+
+public class SpawnDecoration : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Integer Random.Range(0, 101) yields 0-100, so an emptyOrProp of 30 spawns on 31 of 101
+        // rolls.
+        float randomDecorationOrNot = Random.Range(0, 101);
+        float tempProb = GameManager.instance.emptyOrProp;
+        float tempFalseProb = 100 - tempProb;
+        if (randomDecorationOrNot <= tempProb)
+        {
+            //Elegir decoracion aleatoria
+            //Instanciarla
+            float randomDecoration = Random.Range(0, 101);
+            float tempChest = GameManager.instance.decorationOrChest;
+            float tempFalseChest = 100 - tempChest;
+
+            // Rolls 0-50 give a chest, which is 51 of 101.
+            if (randomDecoration <= 50)
+            {
+                GameObject chest = Instantiate(GameManager.instance.chestPrefab, transform.position, Quaternion.identity);
+                // Chests are recorded in the manager's list. Decorations are not.
+                GameManager.instance.chests.Add(chest.GetComponent<Chest>());
+            }
+            else
+            {
+                Instantiate(GameManager.instance.decorations[Random.Range(0, GameManager.instance.decorations.Length)], transform.position, Quaternion.identity);
+            }
+        }
+    }
+
+}
