@@ -13,10 +13,10 @@ public class playerBehaviour : MonoBehaviour
     public bool hasLighter;
 
     /// <summary>
-    /// Starts at 1 with maxItems 1, so the player is treated as full until an item is spent or
-    /// dropped; LootChest only runs below maxItems.
+    /// Starts at 0, holding nothing; with maxItems 1 the player carries one item at a time, since
+    /// LootChest only runs below maxItems.
     /// </summary>
-    public int items = 1;
+    public int items = 0;
     public int maxItems = 1;
     private bool OnDoor;
     /// <summary>
