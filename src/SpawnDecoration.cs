@@ -19,8 +19,8 @@ public class SpawnDecoration : MonoBehaviour
             float tempChest = GameManager.instance.decorationOrChest;
             float tempFalseChest = 100 - tempChest;
 
-            // Rolls 0-50 give a chest, which is 51 of 101.
-            if (randomDecoration <= 50)
+            // Rolls 0 to decorationOrChest give a chest.
+            if (randomDecoration <= tempChest)
             {
                 GameObject chest = Instantiate(GameManager.instance.chestPrefab, transform.position, Quaternion.identity);
                 // Chests are recorded in the manager's list. Decorations are not.

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class houseSetup : MonoBehaviour
@@ -99,10 +100,20 @@ public class houseSetup : MonoBehaviour
 
 
     /// <summary>
-    /// Takes row first, then column.
+    /// Takes row first, then column. Within one check each room is looked at once; a room already
+    /// looked at counts as cornered.
     /// </summary>
+    List<roomSetup> checkedRooms;
     public bool callCorneredCheck(int ii, int jj){
-        return rooms[ii][jj].CheckCornered();
+        bool firstCall = checkedRooms == null;
+        if(firstCall) checkedRooms = new List<roomSetup>();
+        bool cornered = true;
+        if(!checkedRooms.Contains(rooms[ii][jj])){
+            checkedRooms.Add(rooms[ii][jj]);
+            cornered = rooms[ii][jj].CheckCornered();
+        }
+        if(firstCall) checkedRooms = null;
+        return cornered;
     }
 
 }

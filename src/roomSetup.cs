@@ -120,22 +120,22 @@ public class roomSetup : MonoBehaviour
     if (ind == 0) //Way is North, check the room to the south
     {
       SetNorthWall(b);
-      houseSetup.Instance.rooms[(int)pos.y - 1][(int)pos.x].SetSouthWall(true);
+      houseSetup.Instance.rooms[(int)pos.x - 1][(int)pos.y].SetSouthWall(true);
     }
     else if (ind == 1) //Way is South, check the room to the north
     {
       SetSouthWall(b);
-      houseSetup.Instance.rooms[(int)pos.y + 1][(int)pos.x].SetNorthWall(true);
+      houseSetup.Instance.rooms[(int)pos.x + 1][(int)pos.y].SetNorthWall(true);
     }
     else if (ind == 2) //Way is West, check the room to the east
     {
       SetWestWall(b);
-      houseSetup.Instance.rooms[(int)pos.y][(int)pos.x + 1].SetEastWall(true);
+      houseSetup.Instance.rooms[(int)pos.x][(int)pos.y + 1].SetEastWall(true);
     }
     else if (ind == 3) //Way is East, check the room to the west
     {
       SetEastWall(b);
-      houseSetup.Instance.rooms[(int)pos.y][(int)pos.x - 1].SetWestWall(true);
+      houseSetup.Instance.rooms[(int)pos.x][(int)pos.y - 1].SetWestWall(true);
     }
   }
 
@@ -166,7 +166,7 @@ public class roomSetup : MonoBehaviour
 
   /// <summary>
   /// Returns false at the first door side whose door object is hidden. Opening sides hand the check
-  /// on through callCorneredCheck.
+  /// on through callCorneredCheck, and a false from the room behind them is returned too.
   /// </summary>
   public bool CheckCornered()
   {
@@ -174,7 +174,7 @@ public class roomSetup : MonoBehaviour
     if (wallStates[0] == 2)
     {
       Debug.LogError("N open");
-      houseSetup.Instance.callCorneredCheck((int)pos.x - 1, (int)pos.y);
+      if (!houseSetup.Instance.callCorneredCheck((int)pos.x - 1, (int)pos.y)) {return false;}
     }
     else if (wallStates[0] == 1 && !NorthWall.activeSelf)
     {
@@ -185,7 +185,7 @@ public class roomSetup : MonoBehaviour
     if (wallStates[1] == 2)
     {
       Debug.LogError("S open");
-      houseSetup.Instance.callCorneredCheck((int)pos.x + 1, (int)pos.y);
+      if (!houseSetup.Instance.callCorneredCheck((int)pos.x + 1, (int)pos.y)) {return false;}
     }
     else if (wallStates[1] == 1 && !SouthWall.activeSelf)
     {
@@ -196,9 +196,9 @@ public class roomSetup : MonoBehaviour
     if (wallStates[2] == 2)
     {
       Debug.LogError("W open");
-      houseSetup.Instance.callCorneredCheck((int)pos.x, (int)pos.y - 1);
+      if (!houseSetup.Instance.callCorneredCheck((int)pos.x, (int)pos.y - 1)) {return false;}
     }
-    else if (wallStates[2] == 1 && !WestWall.activeSelf)
+    else if (wallStates[2] == 1 && !EastWall.activeSelf)
     {
       Debug.LogError("W puerta abierta");
       return false;
@@ -207,9 +207,9 @@ public class roomSetup : MonoBehaviour
     if (wallStates[3] == 2)
     {
       Debug.LogError("E open");
-      houseSetup.Instance.callCorneredCheck((int)pos.x, (int)pos.y + 1);
+      if (!houseSetup.Instance.callCorneredCheck((int)pos.x, (int)pos.y + 1)) {return false;}
     }
-    else if (wallStates[3] == 1 && !EastWall.activeSelf)
+    else if (wallStates[3] == 1 && !WestWall.activeSelf)
     {
       Debug.LogError("E puerta abierta");
       return false;
