@@ -51,7 +51,7 @@ namespace UnityEngine
             return copy;
         }
 
-        public static void Destroy(Object obj) => Engine.Destroy(obj as GameObject ?? ((Component)obj).gameObject);
+        public static void Destroy(Object obj) => Engine.Destroy((GameObject)obj);
 
         /// <summary>
         /// The components of that type on the active objects of the scene.

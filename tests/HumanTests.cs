@@ -30,7 +30,7 @@ public class HumanTests
         var body = Play.Find<Rigidbody2D>();
         Play.Hold(10, "Horizontal");
         Assert.Equal(0.4f, body.velocity.x, 3);
-        Assert.Equal(1, body.GetComponent<Transform>().GetChild(0).GetComponent<Animator>().GetFloat("xAxis"));
+        Assert.Equal(1, body.transform.GetChild(0).GetComponent<Animator>().GetFloat("xAxis"));
         Play.Hold(30, "Horizontal", "Vertical=-1");
         Assert.Equal(1, body.velocity.x, 3);
         Assert.Equal(-1, body.velocity.y, 3);
