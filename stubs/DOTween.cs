@@ -10,7 +10,6 @@ namespace DG.Tweening
         internal Transform target;
         internal Vector3 from, to;
         internal float duration;
-        internal bool complete;
         internal int completedLoops;
 
         /// <summary>
@@ -32,7 +31,6 @@ namespace DG.Tweening
             position = Mathf.Clamp(position + Time.deltaTime, 0, duration);
             target.position = from + (to - from) * (duration > 0 ? position / duration : 1);
             if (position < duration) return true;
-            complete = true;
             completedLoops = 1;
             active = false;
             return false;
@@ -41,7 +39,7 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        public static bool IsComplete(this Tween t) => t.complete;
+        public static bool IsComplete(this Tween t) => t.completedLoops > 0;
 
         public static int CompletedLoops(this Tween t) => t.completedLoops;
     }
