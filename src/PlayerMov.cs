@@ -49,7 +49,7 @@ public class PlayerMov : MonoBehaviour
         }
         else
         {
-            accelerationAux += Time.deltaTime * acceleration;
+            accelerationAux = Mathf.Clamp(accelerationAux + Time.deltaTime * acceleration, 0, 1);
         }
 
         rb.velocity = new Vector2(speed * accelerationAux * x, speed * accelerationAux * y);

@@ -20,8 +20,8 @@ public class playerBehaviour : MonoBehaviour
     public int maxItems = 1;
     private bool OnDoor;
     /// <summary>
-    /// Shared by opening chests, placing candles and lighting; OnTriggerExit2D resets it only when
-    /// leaving a chest.
+    /// Shared by opening chests, placing candles and lighting; OnTriggerExit2D resets it when
+    /// leaving a chest or the chandelier.
     /// </summary>
     private float Meter;
     private GameObject NearDoor;
@@ -330,6 +330,9 @@ public class playerBehaviour : MonoBehaviour
         if (collision.CompareTag("Chandelier"))
         {
             OnChandelier = false;
+            MeterOverlay.SetActive(false);
+            MeterBar.SetActive(false);
+            Meter = 0;
             return;
         }
 

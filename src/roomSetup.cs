@@ -44,13 +44,14 @@ public class roomSetup : MonoBehaviour
     else {wallStates[3] = E; TellConnection(East, E);}
 
     // If all four sides are the same kind, for example four walls, the south side is forced to be
-    // a door.
+    // a door, with its frame shown again if it was an opening.
     if (wallStates[0] == wallStates[1] && 
         wallStates[0] == wallStates[2] && 
         wallStates[0] == wallStates[3]) 
     {
       wallStates[1] = 1;
       South.transform.GetChild(0).gameObject.SetActive(false);
+      South.transform.GetChild(1).gameObject.SetActive(true);
     }
   }
 

@@ -44,6 +44,14 @@ public class HouseTests
         Assert.False(firstRadar.enabled);
         Play.Hold(2);
         Assert.True(firstRadar.enabled);
+
+        // Seed 13, three by three: the middle room rolls four openings, so its south side becomes a door with its frame.
+        Play.Start("Game", 13);
+        Play.Find<houseSetup>().roomHeight = 3;
+        Play.Find<houseSetup>().roomWidth = 3;
+        Play.Hold(1);
+        Assert.Equal(new[] { 2, 1, 2, 2 }, houseSetup.Instance.rooms[1][1].wallStates);
+        Assert.True(houseSetup.Instance.rooms[1][1].transform.GetChild(1).GetChild(1).gameObject.activeSelf);
     }
 
     [Fact]

@@ -112,6 +112,16 @@ public class HumanTests
         Begin();
         var candelabro = Object.FindObjectsOfType<SetGMCandelabro>().First().transform.parent.position;
         var gm = GameManager.instance;
+        // Walking off mid-hold hides the meter and loses the progress.
+        human.velas = 1;
+        human.items = 1;
+        StandAt(candelabro);
+        Play.Hold(90, "Interact");
+        var chest = Object.FindObjectsOfType<Chest>().First(c => !c.opened);
+        StandAt(chest.transform.position);
+        Assert.False(human.MeterOverlay.activeSelf);
+        Play.Hold(10, "Interact");
+        Assert.False(chest.opened);
         for (int vela = 1; vela <= 2; vela++)
         {
             human.velas = 1;
