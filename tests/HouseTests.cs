@@ -45,7 +45,8 @@ public class HouseTests
         Play.Hold(2);
         Assert.True(firstRadar.enabled);
 
-        // Seed 13, three by three: the middle room rolls four openings, so its south side becomes a door with its frame.
+        // Seed 13, three by three: the middle room rolls four openings, so its south side becomes a
+        // door with its frame.
         Play.Start("Game", 13);
         Play.Find<houseSetup>().roomHeight = 3;
         Play.Find<houseSetup>().roomWidth = 3;
