@@ -129,16 +129,16 @@ public class ghostBehaviour : MonoBehaviour
          if(Input.GetButtonDown("WallWest") && checkEnergy(enerpuertas)){
             int wall = (int)transform.position.x;
             int deep = -(int)transform.position.y;
-            if(houseSetup.Instance.rooms[deep][wall].SetEastWall(true)){
-                houseSetup.Instance.rooms[deep][wall-1].SetWestWall(true);
+            if(houseSetup.Instance.rooms[deep][wall].SetWestWall(true)){
+                houseSetup.Instance.rooms[deep][wall-1].SetEastWall(true);
                 energy-= enerpuertas;
             }
         }
          if(Input.GetButtonDown("WallEast") && checkEnergy(enerpuertas)){
             int wall = (int)transform.position.x;
             int deep = -(int)transform.position.y;
-            if(houseSetup.Instance.rooms[deep][wall].SetWestWall(true)){
-                houseSetup.Instance.rooms[deep][wall+1].SetEastWall(true);
+            if(houseSetup.Instance.rooms[deep][wall].SetEastWall(true)){
+                houseSetup.Instance.rooms[deep][wall+1].SetWestWall(true);
                 energy-= enerpuertas;
             }
         }

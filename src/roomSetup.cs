@@ -28,8 +28,8 @@ public class roomSetup : MonoBehaviour
 
     NorthWall = doors.GetChild(0).gameObject;
     SouthWall = doors.GetChild(1).gameObject;
-    WestWall = doors.GetChild(3).gameObject;
-    EastWall = doors.GetChild(2).gameObject;
+    EastWall = doors.GetChild(3).gameObject;
+    WestWall = doors.GetChild(2).gameObject;
 
     if (N == -1) {wallStates[0] = SetConnection(North);}
     else {wallStates[0] = N; TellConnection(North, N);}
@@ -130,13 +130,13 @@ public class roomSetup : MonoBehaviour
     }
     else if (ind == 2) //Way is West, check the room to the east
     {
-      SetWestWall(b);
-      houseSetup.Instance.rooms[(int)pos.x][(int)pos.y + 1].SetEastWall(true);
+      SetEastWall(b);
+      houseSetup.Instance.rooms[(int)pos.x][(int)pos.y + 1].SetWestWall(true);
     }
     else if (ind == 3) //Way is East, check the room to the west
     {
-      SetEastWall(b);
-      houseSetup.Instance.rooms[(int)pos.x][(int)pos.y - 1].SetWestWall(true);
+      SetWestWall(b);
+      houseSetup.Instance.rooms[(int)pos.x][(int)pos.y - 1].SetEastWall(true);
     }
   }
 
@@ -154,14 +154,14 @@ public class roomSetup : MonoBehaviour
     if (wallStates[1] == 1) {SouthWall.SetActive(b); return true;}
     else {return false;}
   }
-  public bool SetWestWall(bool b)
-  {
-    if (wallStates[3] == 1) {WestWall.SetActive(b); return true;}
-    else {return false;}
-  }
   public bool SetEastWall(bool b)
   {
-    if (wallStates[2] == 1) {EastWall.SetActive(b); return true;}
+    if (wallStates[3] == 1) {EastWall.SetActive(b); return true;}
+    else {return false;}
+  }
+  public bool SetWestWall(bool b)
+  {
+    if (wallStates[2] == 1) {WestWall.SetActive(b); return true;}
     else {return false;}
   }
 
@@ -199,7 +199,7 @@ public class roomSetup : MonoBehaviour
       Debug.LogError("W open");
       if (!houseSetup.Instance.callCorneredCheck((int)pos.x, (int)pos.y - 1)) {return false;}
     }
-    else if (wallStates[2] == 1 && !EastWall.activeSelf)
+    else if (wallStates[2] == 1 && !WestWall.activeSelf)
     {
       Debug.LogError("W puerta abierta");
       return false;
@@ -210,7 +210,7 @@ public class roomSetup : MonoBehaviour
       Debug.LogError("E open");
       if (!houseSetup.Instance.callCorneredCheck((int)pos.x, (int)pos.y + 1)) {return false;}
     }
-    else if (wallStates[3] == 1 && !WestWall.activeSelf)
+    else if (wallStates[3] == 1 && !EastWall.activeSelf)
     {
       Debug.LogError("E puerta abierta");
       return false;
