@@ -109,36 +109,36 @@ public class ghostBehaviour : MonoBehaviour
             Instantiate(ghostBomb, transform.position, Quaternion.identity);
         }        
         // Energy is only checked first and deducted just when the set call returns true. Rows grow
-        // downward (deep = -y), so the north neighbour is deep-1.
+        // downward (row = -y), so the north neighbour is row-1.
         if(Input.GetButtonDown("WallNorth") && checkEnergy(enerpuertas)){
-            int wall = (int)transform.position.x;
-            int deep = -(int)transform.position.y;
-            if(houseSetup.Instance.rooms[deep][wall].SetNorthWall(true)){
+            int column = (int)transform.position.x;
+            int row = -(int)transform.position.y;
+            if(houseSetup.Instance.rooms[row][column].SetNorthWall(true)){
                 energy-= enerpuertas;
-                houseSetup.Instance.rooms[deep-1][wall].SetSouthWall(true);
+                houseSetup.Instance.rooms[row-1][column].SetSouthWall(true);
             }
         }
          if(Input.GetButtonDown("WallSouth") && checkEnergy(enerpuertas)){
-            int wall = (int)transform.position.x;
-            int deep = -(int)transform.position.y;
-            if(houseSetup.Instance.rooms[deep][wall].SetSouthWall(true)){
+            int column = (int)transform.position.x;
+            int row = -(int)transform.position.y;
+            if(houseSetup.Instance.rooms[row][column].SetSouthWall(true)){
                 energy-= enerpuertas;
-                houseSetup.Instance.rooms[deep+1][wall].SetNorthWall(true);
+                houseSetup.Instance.rooms[row+1][column].SetNorthWall(true);
             }
         }
          if(Input.GetButtonDown("WallWest") && checkEnergy(enerpuertas)){
-            int wall = (int)transform.position.x;
-            int deep = -(int)transform.position.y;
-            if(houseSetup.Instance.rooms[deep][wall].SetWestWall(true)){
-                houseSetup.Instance.rooms[deep][wall-1].SetEastWall(true);
+            int column = (int)transform.position.x;
+            int row = -(int)transform.position.y;
+            if(houseSetup.Instance.rooms[row][column].SetWestWall(true)){
+                houseSetup.Instance.rooms[row][column-1].SetEastWall(true);
                 energy-= enerpuertas;
             }
         }
          if(Input.GetButtonDown("WallEast") && checkEnergy(enerpuertas)){
-            int wall = (int)transform.position.x;
-            int deep = -(int)transform.position.y;
-            if(houseSetup.Instance.rooms[deep][wall].SetEastWall(true)){
-                houseSetup.Instance.rooms[deep][wall+1].SetWestWall(true);
+            int column = (int)transform.position.x;
+            int row = -(int)transform.position.y;
+            if(houseSetup.Instance.rooms[row][column].SetEastWall(true)){
+                houseSetup.Instance.rooms[row][column+1].SetWestWall(true);
                 energy-= enerpuertas;
             }
         }
