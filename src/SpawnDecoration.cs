@@ -9,18 +9,14 @@ public class SpawnDecoration : MonoBehaviour
         // Integer Random.Range(0, 101) yields 0-100, so an emptyOrProp of 30 spawns on 31 of 101
         // rolls.
         float randomDecorationOrNot = Random.Range(0, 101);
-        float tempProb = GameManager.instance.emptyOrProp;
-        float tempFalseProb = 100 - tempProb;
-        if (randomDecorationOrNot <= tempProb)
+        if (randomDecorationOrNot <= GameManager.instance.emptyOrProp)
         {
             //Elegir decoracion aleatoria
             //Instanciarla
             float randomDecoration = Random.Range(0, 101);
-            float tempChest = GameManager.instance.decorationOrChest;
-            float tempFalseChest = 100 - tempChest;
 
             // Rolls 0 to decorationOrChest give a chest.
-            if (randomDecoration <= tempChest)
+            if (randomDecoration <= GameManager.instance.decorationOrChest)
             {
                 GameObject chest = Instantiate(GameManager.instance.chestPrefab, transform.position, Quaternion.identity);
                 // Chests are recorded in the manager's list. Decorations are not.

@@ -93,7 +93,7 @@ public class houseSetup : MonoBehaviour
         GameManager.instance.chests[rand].hasLighter = true;
         GameManager.instance.chests.RemoveAt(rand);
         rand = Random.Range(0,GameManager.instance.chests.Count);
-        GameObject newVida = Instantiate(GameManager.instance.Candelabro ,GameManager.instance.chests[rand].transform.position, Quaternion.identity);
+        Instantiate(GameManager.instance.Candelabro ,GameManager.instance.chests[rand].transform.position, Quaternion.identity);
         Destroy(GameManager.instance.chests[rand].gameObject);
         
     }
