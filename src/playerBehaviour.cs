@@ -258,8 +258,7 @@ public class playerBehaviour : MonoBehaviour
             {
                 MeterOverlay.SetActive(false);
                 MeterBar.SetActive(false);
-                Chest chestComp = NearChest.GetComponent<Chest>();
-                chestComp.Open();
+                NearChest.GetComponent<Chest>().Open();
                 PressEToLootChest = true;
             }
         }
